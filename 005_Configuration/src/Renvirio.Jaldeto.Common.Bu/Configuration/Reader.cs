@@ -528,7 +528,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
                 {
                     Exception("Configuration property " + propertyName + " not found");
                 }
-                else if (!Renvirio.Common.Bu.DraneVo.Double.TryParse(s, ref result))
+                else if (!Renvirio.Common.Bu.DraneVo.Double.TryParse(s, out result))
                 {
                     Exception("Configuration property " + propertyName + " is not a valid float");
                 }
@@ -552,7 +552,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
                 {
                     Exception("Configuration property " + propertyName + " not found");
                 }
-                else if (!Renvirio.Common.Bu.DraneVo.Double.TryParse(s, ref result))
+                else if (!Renvirio.Common.Bu.DraneVo.Double.TryParse(s, out result))
                 {
                     Exception("Configuration property " + propertyName + " is not a valid float");
                 }
@@ -576,7 +576,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
                 {
                     Exception("Configuration property " + propertyName + " not found");
                 }
-                else if (!Renvirio.Common.Bu.DraneVo.Single.TryParse(s, ref result))
+                else if (!Renvirio.Common.Bu.DraneVo.Single.TryParse(s, out result))
                 {
                     Exception("Configuration property " + propertyName + " is not a valid float");
                 }
@@ -600,7 +600,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
                 {
                     Exception("Configuration property " + propertyName + " not found");
                 }
-                else if (!Renvirio.Common.Bu.DraneVo.Single.TryParse(s, ref result))
+                else if (!Renvirio.Common.Bu.DraneVo.Single.TryParse(s, out result))
                 {
                     Exception("Configuration property " + propertyName + " is not a valid float");
                 }
