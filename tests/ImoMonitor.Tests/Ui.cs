@@ -112,6 +112,12 @@ namespace ImoMonitor.Tests
             }
         }
 
+        /// <summary>Raises Leave, as when the user moves the focus away from the control after editing it.</summary>
+        public static void Leave(Control control)
+        {
+            typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).First();
