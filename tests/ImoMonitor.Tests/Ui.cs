@@ -86,14 +86,15 @@ namespace ImoMonitor.Tests
             Answer(f => f.DialogResult = result);
         }
 
-        /// <summary>Answers the next file dialog with the given file.</summary>
+        /// <summary>Answers the next file dialog with the given file, as the user types it and clicks Open or Save.</summary>
         public static void ChooseFile(string path)
         {
             Answer(f =>
             {
-                FileDialog dialog = (FileDialog)f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
-                dialog.FileName = path;
-                f.DialogResult = DialogResult.OK;
+                System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                FileDialog dialog = (FileDialog)f.GetType().GetField("owner", flags).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
             });
         }
 

@@ -2,8 +2,7 @@ using System.Windows.Forms;
 
 
 using Renvirio.Jaldeto.Common.Bu.Configuration;
-using Renvirio.Jaldeto.Common.Bu.Imo.NovramManagerWrapper;
-using Renvirio.Jaldeto.Common.Bu.Imo.ImoUsbDrvWrapper;
+using static Renvirio.Jaldeto.Common.Bu.Imo.ImoUsbDrvWrapper;
 
 using Renvirio.Jaldeto.Common.Ui.SensorConverterSettings;
 

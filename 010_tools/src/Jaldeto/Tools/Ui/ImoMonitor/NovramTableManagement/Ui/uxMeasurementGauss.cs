@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using Renvirio.Common.Ui.ErrorHandling;
-using Renvirio.Jaldeto.Common.Bu.NovramTableManagement;
 using Renvirio.Jaldeto.Common.Ui.SensorConverterSettings;
 
 namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
@@ -267,7 +266,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             int flowsign = 0;
             for (; ; )
             {
-                bResult = RenvirioGlobal.imousbReadSample(ref raw, ref norm, ref flowsign);
+                bResult = RenvirioGlobal.imousbReadSample(out raw, out norm, out flowsign);
                 if (bResult)
                 {
                     MeasCount++;
@@ -332,11 +331,11 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             int MaxSamples = 0, GaussSteps = 0;
             string msg;
 
-            if (!RenvirioGlobal.CheckTextBoxForInt(uxTextBoxMaxSamples, ref MaxSamples)) return false;
-            else if (!RenvirioGlobal.CheckTextBoxForDouble(uxTextBoxYmin, ref Ymin)) return false;
-            else if (!RenvirioGlobal.CheckTextBoxForDouble(uxTextBoxYmax, ref Ymax)) return false;
-            else if (!RenvirioGlobal.CheckTextBoxForDouble(uxTextBoxGaussWidth, ref GaussWidth)) return false;
-            else if (!RenvirioGlobal.CheckTextBoxForInt(uxTextBoxGaussSteps, ref GaussSteps)) return false;
+            if (!RenvirioGlobal.CheckTextBoxForInt(uxTextBoxMaxSamples, out MaxSamples)) return false;
+            else if (!RenvirioGlobal.CheckTextBoxForDouble(uxTextBoxYmin, out Ymin)) return false;
+            else if (!RenvirioGlobal.CheckTextBoxForDouble(uxTextBoxYmax, out Ymax)) return false;
+            else if (!RenvirioGlobal.CheckTextBoxForDouble(uxTextBoxGaussWidth, out GaussWidth)) return false;
+            else if (!RenvirioGlobal.CheckTextBoxForInt(uxTextBoxGaussSteps, out GaussSteps)) return false;
             
             if (MaxSamples < 50)
             {

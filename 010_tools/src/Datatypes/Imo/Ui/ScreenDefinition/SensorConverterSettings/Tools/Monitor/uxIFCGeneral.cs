@@ -7,8 +7,8 @@ using Renvirio.Common.Ui.Localisation;
 using Renvirio.Common.Ui.ErrorHandling;
 using Renvirio.Jaldeto.Common.Ui.SensorConverterSettings;
 using Renvirio.Jaldeto.Common.Bu.Imo;
-using Renvirio.Jaldeto.Common.Bu.Imo.NovramManager;
-using Renvirio.Jaldeto.Common.Bu.Imo.ImoUsbDrvWrapper;
+using static Renvirio.Jaldeto.Common.Bu.Imo.NovramManager;
+using static Renvirio.Jaldeto.Common.Bu.Imo.ImoUsbDrvWrapper;
 using Renvirio.Jaldeto.Common.Bu.ScreenDefinition;
 using Renvirio.Jaldeto.Common.Bu.Configuration;
 using NovramRetCode = Renvirio.Jaldeto.Common.Bu.Imo.NovramManager.RetCode;
@@ -156,7 +156,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             ScreenDefinitionEventArgs s = (ScreenDefinitionEventArgs)ea;
             switch (s.Command)
             {
-                case ScreenDefinitionEventArgs.CommandType.CMD_SAVE:
+                case ScreenDefinitionEventArgs.CommandType.GetValue:
                     if (s.PropRef == "VNRO")
                         s.Value = RenvirioGlobal.GetVType();
                     else if (s.PropRef == "VNRV")
@@ -171,7 +171,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                     }
                     break;
 
-                case ScreenDefinitionEventArgs.CommandType.CMD_UPDATEMODEL:
+                case ScreenDefinitionEventArgs.CommandType.SetValue:
                     if (SaveToNovram)
                     {
                         ImoParam tmp = new ImoParam();
@@ -338,7 +338,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             do
             {
-                readsample = RenvirioGlobal.imousbReadSample(ref MeasInFlowUnit, ref MeasOrgUnitsAndDecimal, ref MeasReading);
+                readsample = RenvirioGlobal.imousbReadSample(out MeasInFlowUnit, out MeasOrgUnitsAndDecimal, out MeasReading);
                 if (readsample)
                 {
                     CalSampleNr++;
@@ -479,7 +479,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             RenvirioGlobal.novramRet = RenvirioGlobal.novram.Init(appFolder,"uk");
             RenvirioGlobal.novramRet1 = RenvirioGlobal.novram.SetNovram(RenvirioGlobal.novramArray);
 
-            if (RenvirioGlobal.novramRet1 == NovramRetCode.RET_ERR_NOT_FOUND)
+            if (RenvirioGlobal.novramRet1 == NovramRetCode.RET_CONFIG_FILE_NOT_FOUND)
             {
                 MessageBox.Show("Config file not found!", "Error!", MessageBoxButtons.OK);
             }
@@ -626,7 +626,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                 RenvirioGlobal.novramRet = RenvirioGlobal.novram.Init(appFolder, "uk");
                 RenvirioGlobal.novramRet1 = RenvirioGlobal.novram.SetNovram(RenvirioGlobal.novramArray);
 
-                if (RenvirioGlobal.novramRet1 == NovramRetCode.RET_ERR_NOT_FOUND)
+                if (RenvirioGlobal.novramRet1 == NovramRetCode.RET_CONFIG_FILE_NOT_FOUND)
                     MessageBox.Show("Config file not found!", "Error!", MessageBoxButtons.OK);
 
                 if (RenvirioGlobal.novramRet == NovramRetCode.RET_OK && RenvirioGlobal.novramRet1 == NovramRetCode.RET_OK)

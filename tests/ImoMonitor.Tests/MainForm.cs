@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Renvirio.Jaldeto.Tools.Ui.ImoMonitor;
+
+namespace ImoMonitor.Tests
+{
+    /// <summary>ImoMonitor's main window as the program starts it, in a working directory of its own.</summary>
+    public static class MainForm
+    {
+        /// <summary>Copies the program's data files to a new working directory and opens the main window there, as a fresh start.</summary>
+        public static uxFormMain Start()
+        {
+            string dir = Ui.NewDir();
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => !f.EndsWith(".dll") && !f.EndsWith(".pdb") && !f.EndsWith(".exe") && !f.EndsWith(".config") && !f.EndsWith(".json")))
+            {
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            }
+            Directory.SetCurrentDirectory(dir);
+            Renvirio.RenvirioFile.FileName = "";
+            uxFormMain form = new uxFormMain();
+            form.Show();
+            return form;
+        }
+
+        public static ToolStripMenuItem Menu(Form form, string name)
+        {
+            return Items(form.MainMenuStrip.Items).Single(i => i.Name == name);
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                yield return item;
+                foreach (ToolStripMenuItem child in Items(item.DropDownItems)) yield return child;
+            }
+        }
+
+        public static void Click(Form form, string menu)
+        {
+            Menu(form, menu).PerformClick();
+        }
+    }
+}
