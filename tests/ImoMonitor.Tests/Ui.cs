@@ -104,6 +104,14 @@ namespace ImoMonitor.Tests
             parent.Controls.Find(text, true).OfType<Button>().Concat(All(parent).OfType<Button>().Where(b => b.Text == text)).First().PerformClick();
         }
 
+        /// <summary>Clicks the named button as the user does: the focus moves to it first.</summary>
+        public static void Press(Control parent, string name)
+        {
+            Button button = Find<Button>(parent, name);
+            button.Focus();
+            button.PerformClick();
+        }
+
         public static IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)

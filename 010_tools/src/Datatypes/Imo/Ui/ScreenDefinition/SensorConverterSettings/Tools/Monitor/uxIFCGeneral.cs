@@ -144,7 +144,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             cmb.DataSource = par.ItemList.Table;
             cmb.DisplayMember = "Display";
             cmb.ValueMember = "Id";
-            cmb.SelectedValue = par.ValueStr;
+            cmb.SelectedValue = par.Value;
 
             if (RenvirioGlobal.UseDebugLogging) ErrorHandler.Instance.LogMessage(9, "Parm:" + se.PropRef + " Value:" + par.ValueStr);
         }
