@@ -103,6 +103,10 @@ namespace ImoUsbDrv
         public int StartRecord()
         {
             samples.Clear();
+            if (!File.Exists(SamplesFile))
+            {
+                return RET_NOT_OK;
+            }
             foreach (string line in File.ReadAllLines(SamplesFile))
             {
                 string[] items = line.Split('\t');
