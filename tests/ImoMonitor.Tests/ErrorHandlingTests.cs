@@ -51,7 +51,7 @@ namespace ImoMonitor.Tests
                 Assert.Equal(40, ErrorHandler.Instance.ProgressPercentage);
                 Assert.Equal("file 2 of 5", window.Action);
                 Assert.False(ErrorHandler.Instance.ProgressCancelRequested);
-                Ui.Click(window, "Cancel");
+                Ui.Click(window, "uxButtonCancel");
                 Assert.True(ErrorHandler.Instance.ProgressCancelRequested);
 
                 ErrorHandler.Instance.CloseProgressWindow();

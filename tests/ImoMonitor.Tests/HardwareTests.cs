@@ -10,22 +10,10 @@ namespace ImoMonitor.Tests
 {
     public class HardwareTests
     {
-        /// <summary>A working directory with the shipped dataset and NOVRAM configuration of the IFC010.</summary>
-        private static string DeviceDir()
-        {
-            string dir = Ui.NewDir();
-            foreach (string file in new[] { "ImoDataset.bin", "ImoMonIFC010.uk", "ImoSamples.txt" })
-            {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(dir, file));
-            }
-            Directory.SetCurrentDirectory(dir);
-            return dir;
-        }
-
         [Fact]
         public void TheDatasetIsReadDecodedChangedAndWrittenBack()
         {
-            string dir = DeviceDir();
+            string dir = Files.ProgramDir();
             ImoUsbDrvWrapper imo = new ImoUsbDrvWrapper();
             Assert.Equal(UsbRetCode.RET_OK, imo.Connect());
             Assert.True(imo.IsConnected);
@@ -66,7 +54,7 @@ namespace ImoMonitor.Tests
         [Fact]
         public void AMeasurementHandsOutTheSamplesInOrder()
         {
-            DeviceDir();
+            Files.ProgramDir();
             File.WriteAllText("ImoSamples.txt", "0.5\t0.25\t0\n-0.125\t0.0625\t2\n1e-3\t0.001\n");
             ImoUsbDrvWrapper imo = new ImoUsbDrvWrapper();
             imo.BufferType = ImoUsbDrvWrapper.BufferTypeDef.BUF_FIFO;
@@ -105,7 +93,7 @@ namespace ImoMonitor.Tests
         [Fact]
         public void WrongDatasetsAreRefused()
         {
-            string dir = DeviceDir();
+            string dir = Files.ProgramDir();
             ImoUsbDrvWrapper imo = new ImoUsbDrvWrapper();
             NovramManager novram = new NovramManager();
             novram.Init(dir, "uk");

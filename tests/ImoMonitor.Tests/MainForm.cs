@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Renvirio.Jaldeto.Tools.Ui.ImoMonitor;
@@ -12,12 +10,7 @@ namespace ImoMonitor.Tests
         /// <summary>Copies the program's data files to a new working directory and opens the main window there, as a fresh start.</summary>
         public static uxFormMain Start()
         {
-            string dir = Ui.NewDir();
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => !f.EndsWith(".dll") && !f.EndsWith(".pdb") && !f.EndsWith(".exe") && !f.EndsWith(".config") && !f.EndsWith(".json")))
-            {
-                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
-            }
-            Directory.SetCurrentDirectory(dir);
+            Files.ProgramDir();
             Renvirio.RenvirioFile.FileName = "";
             uxFormMain form = new uxFormMain();
             form.Show();

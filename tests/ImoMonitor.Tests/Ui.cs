@@ -98,10 +98,10 @@ namespace ImoMonitor.Tests
             });
         }
 
-        /// <summary>Clicks the button of a form whose text is given.</summary>
-        public static void Click(Control parent, string text)
+        /// <summary>Clicks the named button.</summary>
+        public static void Click(Control parent, string name)
         {
-            parent.Controls.Find(text, true).OfType<Button>().Concat(All(parent).OfType<Button>().Where(b => b.Text == text)).First().PerformClick();
+            Find<Button>(parent, name).PerformClick();
         }
 
         /// <summary>Clicks the named button as the user does: the focus moves to it first.</summary>
