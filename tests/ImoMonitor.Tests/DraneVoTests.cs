@@ -12,11 +12,11 @@ namespace ImoMonitor.Tests
         [Fact]
         public void StartSynchrReturnsTheOutputAndExitCode()
         {
-            Task.ReturnCode result = new Task("/bin/sh", "/tmp", "-c \"echo measured; exit 3\"").StartSynchr("", "");
+            Task.ReturnCode result = new Task("/bin/sh", "/tmp", "-c \"echo measured; echo twice; echo thrice; exit 3\"").StartSynchr("", "");
 
             Assert.True(result.Successful);
             Assert.Equal(3, result.ExitCode);
-            Assert.Equal("measured\r\n", result.ErrorText);
+            Assert.Equal("measured\r\ntwice\r\nthrice\r\n", result.ErrorText);
         }
 
         [Fact]
@@ -38,10 +38,13 @@ namespace ImoMonitor.Tests
             {
                 double d;
                 Single f;
+                float g;
                 Assert.True(Double.TryParse("1.25", out d));
                 Assert.Equal(1.25, d);
                 Assert.True(Single.TryParse("2.5", out f));
                 Assert.Equal(2.5f, f.ToSingle());
+                Assert.True(Single.TryParse("2.5", out g));
+                Assert.Equal(2.5f, g);
                 Assert.Equal("0.125", Double.ToString(0.125));
                 Assert.Equal("3.50", Single.ToString(3.5f, "0.00"));
                 Assert.Equal(0.5, (double)new RDouble("0.5"));

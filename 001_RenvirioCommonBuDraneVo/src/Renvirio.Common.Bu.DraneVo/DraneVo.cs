@@ -245,6 +245,10 @@ namespace Renvirio.Common.Bu.DraneVo
                         if (proc.HasExited)
                         {
                             running = false;
+                            while (!procStdOut.EndOfStream)
+                                stdOut.Append(procStdOut.ReadLine() + "\r\n");
+                            while (!procStdErr.EndOfStream)
+                                stdOut.Append(procStdErr.ReadLine() + "\r\n");
                             result = new ReturnCode(null, true, proc.ExitCode, stdOut.ToString());
                         }
 
@@ -507,11 +511,14 @@ namespace Renvirio.Common.Bu.DraneVo
                     if (code == Win32Kernel.ERROR_PIPE_CONNECTED)
                     {
                         ret = true;
-                        fs = new FileStream((IntPtr)handle, FileAccess.ReadWrite);
-                        if (fs == null)
-                        {
-                            ret = false;
-                        }
+                    }
+                }
+                if (ret)
+                {
+                    fs = new FileStream((IntPtr)handle, FileAccess.ReadWrite);
+                    if (fs == null)
+                    {
+                        ret = false;
                     }
                 }
             }
@@ -596,6 +603,7 @@ namespace Renvirio.Common.Bu.DraneVo
                     fs.WriteByte((byte)(stringToWrite[i] >> 8));
                 }
                 fs.Flush();
+                success = true;
             }
             catch
             {
@@ -793,7 +801,7 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public static bool TryParse(string theSingle, out float sng)
         {
-            bool ret = float.TryParse(theSingle, NumberStyles.AllowExponent, new CultureInfo("en-US", false).NumberFormat, out sng);
+            bool ret = float.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out sng);
             return ret;
         }
 
@@ -910,7 +918,7 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public static bool TryParse(string theSingle, out float sng)
         {
-            bool ret = float.TryParse(theSingle, NumberStyles.AllowExponent, new CultureInfo("en-US", false).NumberFormat, out sng);
+            bool ret = float.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out sng);
             return ret;
         }
 
