@@ -17,6 +17,43 @@ namespace ImoMonitor.Tests
             Assert.True(result.Successful);
             Assert.Equal(3, result.ExitCode);
             Assert.Equal("measured\r\ntwice\r\nthrice\r\n", result.ErrorText);
+
+            result = null;
+            Thread run = new Thread(() => result = new Task("/bin/sh", "/tmp", "-c \"seq 20000 >&2; echo done\"").StartSynchr("", ""));
+            run.IsBackground = true;
+            run.Start();
+            Assert.True(run.Join(20000), "a run that writes much to standard error hangs");
+            Assert.Equal(0, result.ExitCode);
+            Assert.Contains("\r\n20000\r\n", result.ErrorText);
+            Assert.Contains("done\r\n", result.ErrorText);
+
+            result = new Task("/bin/sh", "/tmp", "-c \"sleep 3; echo late\"").StartSynchr(500, "", "");
+            Assert.False(result.Successful);
+            Assert.Equal("Wait timeout", result.ErrorText);
+        }
+
+        [Fact]
+        public void StartASynchrReportsTheExitOnceAndInTime()
+        {
+            int exits = 0;
+            Task.ReturnCode result = null;
+            ManualResetEvent exited = new ManualResetEvent(false);
+            Task task = new Task("/bin/sh", "/tmp", "-c \"seq 20000 >&2; echo done\"");
+            task.TaskExited += (sender, e) => { exits++; result = e.ReturnCode; exited.Set(); };
+            Assert.True(task.StartASynchr("", "").Successful);
+            Assert.True(exited.WaitOne(20000), "a run that writes much to standard error never ends");
+            Assert.True(result.Successful);
+            Assert.Equal("done\r\n", result.ErrorText);
+
+            exited.Reset();
+            task = new Task("/bin/sh", "/tmp", "-c \"echo begun; sleep 3; for i in 1 2 3 4 5 6 7 8; do echo tick; done; echo oops >&2\"");
+            task.TaskExited += (sender, e) => { exits++; result = e.ReturnCode; exited.Set(); };
+            task.StartASynchr(1000, "", "");
+            Assert.True(exited.WaitOne(2500), "the timeout waits for the end of the run");
+            Thread.Sleep(4000);
+            Assert.Equal(2, exits);
+            Assert.False(result.Successful);
+            Assert.StartsWith("Wait timeout exeded. ", result.ErrorText);
         }
 
         [Fact]

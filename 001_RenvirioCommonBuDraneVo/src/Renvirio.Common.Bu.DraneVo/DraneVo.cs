@@ -184,6 +184,8 @@ namespace Renvirio.Common.Bu.DraneVo
 
         private StreamReader procStdErr;
 
+        private StringBuilder stdErr = null;
+
         public Task.ReturnCode StartSynchr(string userName, string password)
         {
             return StartSynchr(0, userName, password);
@@ -221,21 +223,25 @@ namespace Renvirio.Common.Bu.DraneVo
                     procStdErr = proc.StandardError;
 
                     running = true;
+                    var outLine = procStdOut.ReadLineAsync();
+                    var errLine = procStdErr.ReadLineAsync();
 
                     while (running)
                     {
-                        if (!procStdOut.EndOfStream)
+                        while (outLine.IsCompleted && outLine.Result != null)
                         {
-                            stdOut.Append(procStdOut.ReadLine() + "\r\n");
+                            stdOut.Append(outLine.Result + "\r\n");
+                            outLine = procStdOut.ReadLineAsync();
                             if (TaskProgress != null)
                             {
                                 TaskProgress(this, new TaskProgresEventArgs(stdOut.ToString(), waited, maxTimeToWaitInMilliSecs));
                             }
                         }
 
-                        if (!procStdErr.EndOfStream)
+                        while (errLine.IsCompleted && errLine.Result != null)
                         {
-                            stdOut.Append(procStdErr.ReadLine() + "\r\n");
+                            stdOut.Append(errLine.Result + "\r\n");
+                            errLine = procStdErr.ReadLineAsync();
                             if (TaskProgress != null)
                             {
                                 TaskProgress(this, new TaskProgresEventArgs(stdOut.ToString(), waited, maxTimeToWaitInMilliSecs));
@@ -245,10 +251,10 @@ namespace Renvirio.Common.Bu.DraneVo
                         if (proc.HasExited)
                         {
                             running = false;
-                            while (!procStdOut.EndOfStream)
-                                stdOut.Append(procStdOut.ReadLine() + "\r\n");
-                            while (!procStdErr.EndOfStream)
-                                stdOut.Append(procStdErr.ReadLine() + "\r\n");
+                            for (; outLine.Result != null; outLine = procStdOut.ReadLineAsync())
+                                stdOut.Append(outLine.Result + "\r\n");
+                            for (; errLine.Result != null; errLine = procStdErr.ReadLineAsync())
+                                stdOut.Append(errLine.Result + "\r\n");
                             result = new ReturnCode(null, true, proc.ExitCode, stdOut.ToString());
                         }
 
@@ -325,7 +331,9 @@ namespace Renvirio.Common.Bu.DraneVo
                 if (proc.Start())
                 {
                     procStdOut = proc.StandardOutput;
-                    procStdErr = proc.StandardError;
+                    stdErr = new StringBuilder("");
+                    proc.ErrorDataReceived += (sender, e) => { if (e.Data != null) lock (stdErr) stdErr.Append(e.Data + "\r\n"); };
+                    proc.BeginErrorReadLine();
 
                     Thread thread = new Thread(new ThreadStart(AsynchrThread));
                     if (TaskProgress != null)
@@ -364,11 +372,13 @@ namespace Renvirio.Common.Bu.DraneVo
 
         private void AsynchrThread()
         {
-            while (!procStdOut.EndOfStream)
+            var outLine = procStdOut.ReadLineAsync();
+            while (!outLine.IsCompleted || outLine.Result != null)
             {
-                if (!procStdOut.EndOfStream)
+                if (outLine.IsCompleted)
                 {
-                    stdOut.Append(procStdOut.ReadLine() + "\r\n");
+                    stdOut.Append(outLine.Result + "\r\n");
+                    outLine = procStdOut.ReadLineAsync();
                 }
                 if (TaskProgress != null)
                 {
@@ -383,9 +393,9 @@ namespace Renvirio.Common.Bu.DraneVo
                         running = false;
                         if (TaskExited != null)
                         {
-                            while (!procStdErr.EndOfStream)
+                            lock (stdErr)
                             {
-                                stdOut.Append(procStdErr.ReadLine() + "\r\n");
+                                stdOut.Append(stdErr.ToString());
                             }
                             if (TaskProgress != null)
                             {
@@ -393,6 +403,7 @@ namespace Renvirio.Common.Bu.DraneVo
                             }
                             TaskExited(this, new TaskExitedEventArgs(new ReturnCode(new Exception("Wait timeout"), false, -1, "Wait timeout exeded. " + stdOut.ToString())));
                         }
+                        break;
                     }
             }
 
@@ -425,9 +436,9 @@ namespace Renvirio.Common.Bu.DraneVo
                         if (waited >= maxTimeToWaitInMilliSecs)
                         {
                             running = false;
-                            while (!procStdErr.EndOfStream)
+                            lock (stdErr)
                             {
-                                stdOut.Append(procStdErr.ReadLine() + "\r\n");
+                                stdOut.Append(stdErr.ToString());
                             }
                             if (TaskProgress != null)
                             {
@@ -490,7 +501,7 @@ namespace Renvirio.Common.Bu.DraneVo
             string ret = "";
             try
             {
-                ret = "GetLastError code " + Win32Kernel.GetLastError().ToString();
+                ret = "GetLastError code " + Marshal.GetLastWin32Error().ToString();
             }
             catch (Exception ex)
             {
@@ -507,7 +518,7 @@ namespace Renvirio.Common.Bu.DraneVo
                 ret = Win32Kernel.ConnectNamedPipe(handle, UIntPtr.Zero);
                 if (!ret)
                 {
-                    int code = Win32Kernel.GetLastError();
+                    int code = Marshal.GetLastWin32Error();
                     if (code == Win32Kernel.ERROR_PIPE_CONNECTED)
                     {
                         ret = true;
@@ -515,7 +526,7 @@ namespace Renvirio.Common.Bu.DraneVo
                 }
                 if (ret)
                 {
-                    fs = new FileStream((IntPtr)handle, FileAccess.ReadWrite);
+                    fs = new FileStream((IntPtr)handle, FileAccess.ReadWrite, false);
                     if (fs == null)
                     {
                         ret = false;
@@ -571,7 +582,7 @@ namespace Renvirio.Common.Bu.DraneVo
                 );
                 if (handle != -1)
                 {
-                    fs = new FileStream((IntPtr)handle, FileAccess.ReadWrite);
+                    fs = new FileStream((IntPtr)handle, FileAccess.ReadWrite, false);
                 }
             }
             catch
