@@ -212,10 +212,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 					xmlGdcHardwareOptions = new XmlGdcHardwareOptions(errHandler);
 					string versionOptions = gdcVersionX + "." + gdcVersionY + "." + gdcVersionZ + ".";
 					retVal &= xmlGdcHardwareOptions.ParseXmlFile(this, filePath + "hardwareOptions.xml", filePath + "hardwareOptionsNonKMT.xml", vNumberType, this.vNumber, versionOptions, out lastError);
-					if (sameAsPreviousFile == false)
-					{
-						LinkHardwareOptionGroupsToGroups();
-					}
+					LinkHardwareOptionGroupsToGroups();
 				}
 
 
@@ -268,6 +265,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 				{
 					bool bLinked = false;
 					XmlGdcObjectGroup grp = gdcConverterComposite[converterIndx][grpIndx];
+					grp.SetHardwareOptionGroup(null);
 					string groupId = grp.GroupId;
 					string optionGroupId = "";
 					for (int hwOptionlstIndx = 0; hwOptionlstIndx < HardwareOptions.Count && bLinked == false; hwOptionlstIndx++)
@@ -1590,6 +1588,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							xmlDocument.Load(reader);
 							reader.Close();
 							retry = false;
+							errHandler.ErrorRaised = false;
 						}
 						catch (Exception ereader)
 						{
@@ -1755,11 +1754,11 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 				this.dec = dec;
 				defaultValue = choiceValueComposite.Attributes.GetNamedItem("defaultValue").Value;
 				name = new XmlGdcObjectNameComposite(choiceValueComposite.ChildNodes[0]);
-				possibleValues = new XmlGdcObjectChoicePossibleValues[choiceValueComposite.ChildNodes.Count];
+				possibleValues = new XmlGdcObjectChoicePossibleValues[choiceValueComposite.ChildNodes.Count - 1];
 
 				for (int possibleValuesIndex = 0; possibleValuesIndex < possibleValues.Length; possibleValuesIndex++)
 				{
-					possibleValues[possibleValuesIndex] = new XmlGdcObjectChoicePossibleValues(choiceValueComposite.ChildNodes[possibleValuesIndex]);
+					possibleValues[possibleValuesIndex] = new XmlGdcObjectChoicePossibleValues(choiceValueComposite.ChildNodes[possibleValuesIndex + 1]);
 				}
 
 			}
@@ -3328,7 +3327,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 					lastError = "Gdc dataset file " + filePath + fileName + " could not be parsed";
 					errHandler.Error(e, lastError);
 				}
-				lastPastGdcXmlFile = fileName;
+				lastPastGdcXmlFile = retVal ? fileName : "";
 			}
 			return retVal;
 		}
@@ -3574,7 +3573,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 			string retVal = "";
 			//THC_1_1_1
 
-			if (propRef.Length >= 14)// length minimum adopted to 14 due to qickset uit group 1, object 37 has version number>10
+			if (propRef.Length >= gdcObjectPrefix.Length + 5) // length minimum 5
 			{
 				int indx = propRef.IndexOf('_', gdcObjectPrefix.Length);
 				int indx2 = propRef.IndexOf('_', indx + 1);
