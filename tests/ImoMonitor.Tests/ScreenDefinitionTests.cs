@@ -34,14 +34,14 @@ namespace ImoMonitor.Tests
         {
             Decoder decoder = GdcDecoderTests.NewDecoder();
             File.WriteAllText("def.xml",
-                "<screens><screen id=\"OTHER\"/><screen id=\"VTST\"><section title=\"General\">" +
+                "<screens><!-- one screen a converter --><screen id=\"OTHER\"/><screen id=\"VTST\"><section title=\"General\">" +
                 "<field id=\"Scale\" description=\"Full scale\" numeric=\"float\" minvalue=\"0\" maxvalue=\"10\"><hint>Flow at 100 %</hint></field>" +
                 "<copy to=\"Double\" eval=\"%Scale% * 2\"><condition>%Scale% &gt; 1 &amp;&amp; \"%Name%\" == \"IFC\"</condition></copy>" +
                 "<copy to=\"Never\" value=\"x\"><condition>%Scale% &gt; 100</condition></copy>" +
                 "<copy to=\"Label\" evalstr=\"%Name% + '-' + %Scale%\"/>" +
                 "<gdccopy to=\"GDC_1_33_12_1\" from=\"Unit\"/>" +
                 "<gdccopy to=\"GDC_1_10_5_1\" value=\"9\"/>" +
-                "</section></screen></screens>");
+                "</section></screen><screen id=\"VTST2\" inherit=\"VTST\"><section title=\"Extra\"/></screen></screens>");
             Dictionary<string, string> values = new Dictionary<string, string> { { "Scale", "2.5" }, { "Name", "IFC" }, { "Unit", "7" } };
 
             Ui.Run(() =>
@@ -61,6 +61,9 @@ namespace ImoMonitor.Tests
                 Assert.Equal("Flow at 100 %", section.field[0].hint);
 
                 Assert.True(section.ProcessSection(decoder, false));
+                Assert.True(reader.SetVNumberType("VTST2"));
+                Assert.True(reader.SetVNumberType("VTST2"));
+                Assert.Equal(2, reader.NrSections);
             });
 
             Assert.Equal("5", values["Double"]);

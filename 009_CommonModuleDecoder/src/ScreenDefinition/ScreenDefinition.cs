@@ -772,9 +772,9 @@ namespace Renvirio.Jaldeto.Common.Bu.ScreenDefinition
 			{
 				for (int i = 0; i < root.ChildNodes.Count; i++)
 				{
-					if (root.ChildNodes[i].Attributes.GetNamedItem("id").Value == vnrtype)
+					if (root.ChildNodes[i].Attributes?.GetNamedItem("id")?.Value == vnrtype)
 					{
-						inheritNode = root.ChildNodes[i];
+						inheritNode = root.ChildNodes[i].Clone();
 						XmlNode n = inheritNode.Attributes.GetNamedItem("inherit");
 						string replaceWith;
 						if (n != null)
