@@ -62,7 +62,7 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public class ReturnCode
         {
-            private System.Exception exeption;
+            private System.Exception exception;
 
             private bool successful;
 
@@ -70,9 +70,9 @@ namespace Renvirio.Common.Bu.DraneVo
 
             private string errorText;
 
-            public ReturnCode(System.Exception exeption, bool successful, int exitCode, string errorText)
+            public ReturnCode(System.Exception exception, bool successful, int exitCode, string errorText)
             {
-                this.exeption = exeption;
+                this.exception = exception;
                 this.successful = successful;
                 this.exitCode = exitCode;
                 this.errorText = errorText;
@@ -80,8 +80,8 @@ namespace Renvirio.Common.Bu.DraneVo
 
             public System.Exception Exception
             {
-                get { return exeption; }
-                set { exeption = value; }
+                get { return exception; }
+                set { exception = value; }
             }
 
             public bool Successful
@@ -492,8 +492,7 @@ namespace Renvirio.Common.Bu.DraneVo
             {
                 Win32Kernel.Beep(1000, 1000);
             }
-            bool ok = handle != -1;
-            return ok;
+            return handle != -1;
         }
 
         public string GetLastError()
@@ -787,8 +786,7 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public static implicit operator RSingle(Single sng)
         {
-            RSingle rSng = new RSingle(sng);
-            return rSng;
+            return new RSingle(sng);
         }
 
         public static implicit operator float(Single sng)
@@ -798,22 +796,19 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public static implicit operator Single(float sng)
         {
-            Single s = new Single(sng);
-            return s;
+            return new Single(sng);
         }
 
         public float s;
 
         public static float Parse(string theSingle)
         {
-            float sng = float.Parse(theSingle, new CultureInfo("en-US", false).NumberFormat);
-            return sng;
+            return float.Parse(theSingle, new CultureInfo("en-US", false).NumberFormat);
         }
 
         public static bool TryParse(string theSingle, out float sng)
         {
-            bool ret = float.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out sng);
-            return ret;
+            return float.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out sng);
         }
 
 
@@ -897,40 +892,34 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public static implicit operator RSingle(float sng)
         {
-            RSingle s = new RSingle(sng);
-            return s;
+            return new RSingle(sng);
         }
 
         public static implicit operator RSingle(double dbl)
         {
-            RSingle s = new RSingle(dbl);
-            return s;
+            return new RSingle(dbl);
         }
 
         public static implicit operator Single(RSingle sng)
         {
-            Single s = new Single(sng.ToSingle());
-            return s;
+            return new Single(sng.ToSingle());
         }
 
         public static implicit operator RSingle(RDouble dbl)
         {
-            RSingle s = new RSingle((float)dbl.ToDouble());
-            return s;
+            return new RSingle((float)dbl.ToDouble());
         }
 
         public float s;
 
         public static float Parse(string theSingle)
         {
-            float sng = float.Parse(theSingle, new CultureInfo("en-US", false).NumberFormat);
-            return sng;
+            return float.Parse(theSingle, new CultureInfo("en-US", false).NumberFormat);
         }
 
         public static bool TryParse(string theSingle, out float sng)
         {
-            bool ret = float.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out sng);
-            return ret;
+            return float.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out sng);
         }
 
         public static bool TryParse(string theSingle, out RSingle sng)
@@ -998,28 +987,24 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public static implicit operator Double(double dbl)
         {
-            Double ndbl = new Double(dbl);
-            return ndbl;
+            return new Double(dbl);
         }
 
         public static implicit operator RDouble(Double dbl)
         {
-            RDouble rDbl = new RDouble(dbl.ToDouble());
-            return rDbl;
+            return new RDouble(dbl.ToDouble());
         }
 
         private double d;
 
         public static double Parse(string theDouble)
         {
-            double dbl = double.Parse(theDouble, new CultureInfo("en-US", false).NumberFormat);
-            return dbl;
+            return double.Parse(theDouble, new CultureInfo("en-US", false).NumberFormat);
         }
 
         public static bool TryParse(string theSingle, out double dbl)
         {
-            bool ret = double.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out dbl);
-            return ret;
+            return double.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out dbl);
         }
 
         public static bool TryParse(string theSingle, out Double dbl)
@@ -1091,34 +1076,29 @@ namespace Renvirio.Common.Bu.DraneVo
 
         public static implicit operator RDouble(double dbl)
         {
-            RDouble ndbl = new RDouble(dbl);
-            return ndbl;
+            return new RDouble(dbl);
         }
 
         public static implicit operator Double(RDouble dbl)
         {
-            Double ndbl = new Double(dbl.ToDouble());
-            return ndbl;
+            return new Double(dbl.ToDouble());
         }
 
         public static implicit operator RDouble(RSingle sng)
         {
-            RDouble ndbl = new RDouble((double)(float)sng.ToSingle());
-            return ndbl;
+            return new RDouble(sng.ToSingle());
         }
 
         private double d;
 
         public static double Parse(string theDouble)
         {
-            double dbl = double.Parse(theDouble, new CultureInfo("en-US", false).NumberFormat);
-            return dbl;
+            return double.Parse(theDouble, new CultureInfo("en-US", false).NumberFormat);
         }
 
         public static bool TryParse(string theSingle, out double dbl)
         {
-            bool ret = double.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out dbl);
-            return ret;
+            return double.TryParse(theSingle, NumberStyles.Any, new CultureInfo("en-US", false).NumberFormat, out dbl);
         }
 
         public static bool TryParse(string theSingle, out RDouble dbl)
