@@ -10,7 +10,7 @@ namespace Renvirio.Common.Ui.ErrorHandling
    using System.Diagnostics;
    using System.Runtime.CompilerServices;
    using Microsoft.Win32;
-   using reli = Renvirio.Common.Bu.DraneVo;
+   using DraneVo = Renvirio.Common.Bu.DraneVo;
    using ui=Renvirio.Common.Ui.LogFile;
    using System.IO;
 
@@ -20,7 +20,7 @@ namespace Renvirio.Common.Ui.ErrorHandling
       private static ErrorHandler ErrHandler=null;
       private static bool initialised=false;
 
-      public delegate void ErrorNotifyDelegate(string sender, Renvirio.Common.Bu.DraneVo.ExceptionEventArgs e);
+      public delegate void ErrorNotifyDelegate(string sender, DraneVo.ExceptionEventArgs e);
       private ErrorNotifyDelegate errorNotify=null;
       public event ErrorNotifyDelegate ErrorNotifyHandler
       {
@@ -96,7 +96,7 @@ namespace Renvirio.Common.Ui.ErrorHandling
       /// ONLY USED FOR LEGACY PURPOSES!!!! DO NOT USE IN NEW UI's.
       /// This is provided for legacy UI's so that they can get the
       /// instance of the ErrorHandler after it has been DI'ed. This
-      /// Does work, however, DI should be used instead. Use the ErrorHandler.iNSTANCE
+      /// Does work, however, DI should be used instead. Use the ErrorHandler.Instance
       /// property sparsely, and in new UI's don't use it at all.
       /// </summary>
       public static ErrorHandler GetInstance()
@@ -176,10 +176,10 @@ namespace Renvirio.Common.Ui.ErrorHandling
                logPath=logPath+DateTime.Now.ToString("yyyy") + "\\";
                logPath=logPath+DateTime.Now.ToString("MM") + "\\";
 
-               done=Directory.Exists(logPath.ToString());
+               done=Directory.Exists(logPath);
                if(!done)
                {
-                  Directory.CreateDirectory(logPath.ToString());
+                  Directory.CreateDirectory(logPath);
                }
 
                ApplicationName=appName;
@@ -218,7 +218,7 @@ namespace Renvirio.Common.Ui.ErrorHandling
       {
          if(errorNotify!=null)
          {
-            errorNotify(message,new reli.ExceptionEventArgs(message,ex));
+            errorNotify(message,new DraneVo.ExceptionEventArgs(message,ex));
          }
       }
 
@@ -889,7 +889,7 @@ namespace Renvirio.Common.Ui.ErrorHandling
          }catch{}
       }
 
-      public void ExceptionHandler(object sender, reli.ExceptionEventArgs e)
+      public void ExceptionHandler(object sender, DraneVo.ExceptionEventArgs e)
       {
          if(e.Exception != null)
          {
