@@ -117,17 +117,17 @@ namespace Renvirio.Common.Ui.Localisation
 
 		public static string GetLanguageName(string language)
 		{
-			string[] s1 = { "uk", "nl", "de", "fr", "cn", "jp" };
-			string[] s2 = { "English", "Dutch", "German", "French", "Chinese", "Japanese" };
+			string[] languageCodes = { "uk", "nl", "de", "fr", "cn", "jp" };
+			string[] languageNames = { "English", "Dutch", "German", "French", "Chinese", "Japanese" };
 
 			int i = 0;
 			string l = language;
 
-			foreach (string s in s1)
+			foreach (string s in languageCodes)
 			{
 				if (language.Equals(s))
 				{
-					l = s2[i];
+					l = languageNames[i];
 				}
 				i++;
 			}
