@@ -232,18 +232,18 @@ namespace Renvirio.Common.Ui.LogFile
             try
             {
                 DateTime now = DateTime.Now;
-                string eOrM;
-                string msOnly;
+                string errorOrMessage;
+                string timeStamp;
 
                 //
                 // We do our own timestamp to have a consistent string size. 
                 //
                 if (isError)
-                    eOrM = "E";
+                    errorOrMessage = "E";
                 else
-                    eOrM = "M";
+                    errorOrMessage = "M";
 
-                msOnly = now.ToString("s") + "." + now.Millisecond.ToString("000");
+                timeStamp = now.ToString("s") + "." + now.Millisecond.ToString("000");
 
                 //
                 // Remove CRLFs so that each line is unique
@@ -256,10 +256,10 @@ namespace Renvirio.Common.Ui.LogFile
                     //
                     // Put into a suspended log
                     //
-                    suspendedLog.Append(msOnly);
+                    suspendedLog.Append(timeStamp);
                     suspendedLog.Append(" ");
                     suspendedLog.Append(level.ToString("00000"));
-                    suspendedLog.Append(eOrM);
+                    suspendedLog.Append(errorOrMessage);
                     suspendedLog.Append(" *");
                     suspendedLog.AppendLine(text);
                 }
@@ -267,7 +267,7 @@ namespace Renvirio.Common.Ui.LogFile
                 {
                     WriteSuspendedLog(); 
 
-                    stream.WriteLine(msOnly + " " + level.ToString("00000") + eOrM + " " + text);
+                    stream.WriteLine(timeStamp + " " + level.ToString("00000") + errorOrMessage + " " + text);
                     stream.Flush();
                 }
 
