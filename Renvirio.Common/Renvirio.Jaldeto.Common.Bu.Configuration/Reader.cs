@@ -31,8 +31,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
         {
             get
             {
-                String name = AppDomain.CurrentDomain.FriendlyName;
-                return name;
+                return AppDomain.CurrentDomain.FriendlyName;
             }
         }
         private int releaseBuild = 0;
@@ -519,7 +518,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
 
         public Renvirio.Common.Bu.DraneVo.Double GetDouble(String propertyName)
 		{
-            Renvirio.Common.Bu.DraneVo.Double result = (Renvirio.Common.Bu.DraneVo.Double)double.NaN;
+            Renvirio.Common.Bu.DraneVo.Double result = double.NaN;
             mutex.Lock();
             try
             {
@@ -543,7 +542,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
 
         public Renvirio.Common.Bu.DraneVo.Double GetCommonDouble(String propertyName)
         {
-            Renvirio.Common.Bu.DraneVo.Double result = (Renvirio.Common.Bu.DraneVo.Double)double.NaN;
+            Renvirio.Common.Bu.DraneVo.Double result = double.NaN;
             mutex.Lock();
             try
             {
@@ -567,7 +566,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
 
         public Renvirio.Common.Bu.DraneVo.Single GetSingle(String propertyName)
 		{
-            Renvirio.Common.Bu.DraneVo.Single result = (Renvirio.Common.Bu.DraneVo.Single)(-1f);
+            Renvirio.Common.Bu.DraneVo.Single result = -1f;
             mutex.Lock();
             try
             {
@@ -591,7 +590,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
 
         public Renvirio.Common.Bu.DraneVo.Single GetCommonSingle(String propertyName)
         {
-            Renvirio.Common.Bu.DraneVo.Single result = (Renvirio.Common.Bu.DraneVo.Single)(-1f);
+            Renvirio.Common.Bu.DraneVo.Single result = -1f;
             mutex.Lock();
             try
             {
