@@ -716,13 +716,13 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							XmlNode hardwareOptionsFileNode = xmlDocument.DocumentElement;
 							for (int verIndex = 0; verIndex < hardwareOptionsFileNode.ChildNodes.Count; verIndex++)
 							{
-								XmlNode hardwareOptionsFileVersionNode = (XmlNode)hardwareOptionsFileNode.ChildNodes[verIndex];
+								XmlNode hardwareOptionsFileVersionNode = hardwareOptionsFileNode.ChildNodes[verIndex];
 								string vTypeFromGdcXml = hardwareOptionsFileVersionNode.Attributes.GetNamedItem("vtype").Value;
 								string versionFromGdcXml = hardwareOptionsFileVersionNode.Attributes.GetNamedItem("versionnr").Value;
 								if (vTypeFromGdcXml.ToUpper().Equals(vNumberType.ToUpper()) && versionFromGdcXml.Equals(version))
 								{
 									foundMatch = true;
-									XmlNode hardwareOptionFileNode = (XmlNode)hardwareOptionsFileVersionNode.ChildNodes[0];
+									XmlNode hardwareOptionFileNode = hardwareOptionsFileVersionNode.ChildNodes[0];
 									optionLists = new XmlGdcHardwareOptionList[(hardwareOptionFileNode.ChildNodes.Count)];
 									for (int drvElementIndx = 0; drvElementIndx < optionLists.Length; drvElementIndx++)
 									{
@@ -739,16 +739,16 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							{
 								XmlReader eprReader = XmlReader.Create(fileNonKMT, settings);
 								xmlDocNonKMT.Load(eprReader);
-								XmlNode eprhardwareOptionsFileNode = (XmlNode)xmlDocNonKMT.DocumentElement;
+								XmlNode eprhardwareOptionsFileNode = xmlDocNonKMT.DocumentElement;
 								for (int verIndex = 0; verIndex < eprhardwareOptionsFileNode.ChildNodes.Count; verIndex++)
 								{
-									XmlNode epromHardwareOptionsFileVersionNode = (XmlNode)eprhardwareOptionsFileNode.ChildNodes[verIndex];
+									XmlNode epromHardwareOptionsFileVersionNode = eprhardwareOptionsFileNode.ChildNodes[verIndex];
 									string vTypeFromGdcXml = epromHardwareOptionsFileVersionNode.Attributes.GetNamedItem("vtype").Value;
 									string versionFromGdcXml = epromHardwareOptionsFileVersionNode.Attributes.GetNamedItem("versionnr").Value;
 									if (vTypeFromGdcXml.ToUpper().Equals(vNumberType.ToUpper()) && versionFromGdcXml.Equals(version))
 									{
 										foundMatch = true;
-										XmlNode hardwareOptionFileNode = (XmlNode)epromHardwareOptionsFileVersionNode.ChildNodes[0];
+										XmlNode hardwareOptionFileNode = epromHardwareOptionsFileVersionNode.ChildNodes[0];
 										optionLists = new XmlGdcHardwareOptionList[(hardwareOptionFileNode.ChildNodes.Count)];
 										for (int drvElementIndx = 0; drvElementIndx < optionLists.Length; drvElementIndx++)
 										{
@@ -2569,24 +2569,24 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 					RDouble db2 = new RDouble(value2);
 					RDouble min2 = new RDouble(this.Value2.MinValue);
 					RDouble max2 = new RDouble(this.Value2.MaxValue);
-					double d1a = db1.ToDouble();
-					double d2a = db2.ToDouble();
-					if (d1a < min1.ToDouble())
+					double double1 = db1.ToDouble();
+					double double2 = db2.ToDouble();
+					if (double1 < min1.ToDouble())
 					{
 						validationError = "double value object " + PropRef1 + " must be higher than " + Value1.MinValue;
 						retVal = false;
 					}
-					if (d1a > max1.ToDouble())
+					if (double1 > max1.ToDouble())
 					{
 						validationError = "double value object " + PropRef1 + " must be less than " + Value1.MaxValue;
 						retVal = false;
 					}
-					if (d2a < min2.ToDouble())
+					if (double2 < min2.ToDouble())
 					{
 						validationError = "double value object " + PropRef2 + " must be higher than " + Value2.MinValue;
 						retVal = false;
 					}
-					if (d2a > max2.ToDouble())
+					if (double2 > max2.ToDouble())
 					{
 						validationError = "double value object " + PropRef2 + " must be less than " + Value2.MaxValue;
 						retVal = false;
@@ -2595,7 +2595,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 					switch (this.compareRule.CompareRule)
 					{
 						case "lessThan":
-							if (d1a >= d2a)
+							if (double1 >= double2)
 							{
 								retVal = false;
 								validationError = "double value object " + this.name1.Name(language) +
@@ -2606,7 +2606,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							}
 							break;
 						case "lessThanEqual":
-							if (d1a > d2a)
+							if (double1 > double2)
 							{
 								retVal = false;
 								validationError = "double value object '" + this.name1.Name(language) +
@@ -2617,7 +2617,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							}
 							break;
 						case "moreThan":
-							if (d1a <= d2a)
+							if (double1 <= double2)
 							{
 								retVal = false;
 								validationError = "double value object '" + this.name1.Name(language) +
@@ -2628,7 +2628,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							}
 							break;
 						case "moreThanEqual":
-							if (d1a < d2a)
+							if (double1 < double2)
 							{
 								retVal = false;
 								validationError = "double value object '" + this.name1.Name(language) +
@@ -2639,7 +2639,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							}
 							break;
 						case "equal":
-							if (d1a != d2a)
+							if (double1 != double2)
 							{
 								retVal = false;
 								validationError = "double value object '" + this.name1.Name(language) +
@@ -2650,7 +2650,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 							}
 							break;
 						case "unEqual":
-							if (d1a == d2a)
+							if (double1 == double2)
 							{
 								retVal = false;
 								validationError = "double value object '" + this.name1.Name(language) +
