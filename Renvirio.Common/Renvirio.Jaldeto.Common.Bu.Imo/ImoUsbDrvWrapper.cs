@@ -32,8 +32,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 		
 			if(this.imoUsbDrv != null)
 			{
-				int ret = imoUsbDrv.DrvConnect(0, 0);
-				retCode = (RetCode) ret;
+				retCode = (RetCode) imoUsbDrv.DrvConnect(0, 0);
 			}
 		
 			return retCode;
@@ -52,8 +51,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 
 			if(this.imoUsbDrv != null)
 			{
-				int ret = imoUsbDrv.DrvDisconnect();
-				retCode = (RetCode) ret;
+				retCode = (RetCode) imoUsbDrv.DrvDisconnect();
 			}
 			
 			return retCode;
@@ -96,8 +94,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 		
 			if(this.imoUsbDrv != null)
 			{
-				int ret = this.imoUsbDrv.DeviceStartup();
-				retCode = (RetCode) ret;
+				retCode = (RetCode) this.imoUsbDrv.DeviceStartup();
 			}
 			
 			return retCode;
@@ -137,8 +134,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 			
 			if(this.imoUsbDrv != null)
 			{
-				int ret = this.imoUsbDrv.StartRecord();
-				retCode = (RetCode) ret;
+				retCode = (RetCode) this.imoUsbDrv.StartRecord();
 			}
 
 			return retCode;		
@@ -157,8 +153,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 			
 			if(this.imoUsbDrv != null)
 			{
-				int ret = this.imoUsbDrv.StopRecord();
-				retCode = (RetCode) ret;
+				retCode = (RetCode) this.imoUsbDrv.StopRecord();
 			}
 
 			return retCode;	
@@ -185,7 +180,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 			
 			if(this.imoUsbDrv != null)
 			{
-				if(this.imoUsbDrv.RecordMode == 1) // FIFO
+				if(this.imoUsbDrv.RecordMode == (int) BufferTypeDef.BUF_FIFO)
 				{
 					bufferIndex = this.imoUsbDrv.RecordIndex;
 					if(bufferIndex > 0)
@@ -524,14 +519,12 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 		private long CalcChecksum (System.Array dataSet)
 		{
 			long retValue = 0;
-			byte tempValue = 0;
 	
 			if(dataSet.GetLength(0) == 232) // we only check valid datasets
 			{
 				for (int i = 0 ; i < 232 ; i++)
 				{
-					tempValue = (byte) dataSet.GetValue(i);
-					retValue += tempValue;
+					retValue += (byte) dataSet.GetValue(i);
 				}
 			}
 
