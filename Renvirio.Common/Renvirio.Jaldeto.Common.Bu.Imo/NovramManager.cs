@@ -253,7 +253,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
         {
             RetCode retCode = RetCode.RET_NOT_INITIALISED;
             string paramType = "";
-            int itSel = 0;
+            int itemSelected = 0;
             float fval = 0;
             if(novramManager != null)
             {
@@ -264,9 +264,9 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
                     switch (paramType)
                     {
                         case "index":
-                            if (Int32.TryParse(inVal.ValueStr, out itSel))
+                            if (Int32.TryParse(inVal.ValueStr, out itemSelected))
                             {
-                                novramManager.SetSelectedNumber(paramLabel, itSel);
+                                novramManager.SetSelectedNumber(paramLabel, itemSelected);
                                 retCode = RetCode.RET_OK;
                             }
                             else
