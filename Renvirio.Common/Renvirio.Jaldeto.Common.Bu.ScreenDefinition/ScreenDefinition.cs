@@ -598,7 +598,7 @@ namespace Renvirio.Jaldeto.Common.Bu.ScreenDefinition
 		public Double CalculateDoubleExpression(string expr)
 		{
 			ReplaceVariables(ref expr, false);
-			return (Double)(double) evaluator.EvalToDouble(expr);
+			return evaluator.EvalToDouble(expr);
 		}
 
 		/// <summary>
