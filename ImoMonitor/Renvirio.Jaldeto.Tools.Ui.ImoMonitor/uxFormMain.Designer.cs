@@ -122,7 +122,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor {
             this.MainMenuStrip = this.uxMenuMain;
             this.Name = "uxFormMain";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.uxFormMain_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.uxFormMain_Load);
             this.uxMenuMain.ResumeLayout(false);
             this.uxMenuMain.PerformLayout();
             this.ResumeLayout(false);

@@ -8,7 +8,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor {
             InitializeComponent();
         }
 
-        private void Form1_Load(object sender, EventArgs e) {
+        private void uxFormMain_Load(object sender, EventArgs e) {
             RenvirioGlobal.Init();
             this.WindowState = FormWindowState.Maximized;
             RenvirioGlobal.translator.Translate(this);

@@ -213,18 +213,18 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             if (ctrl == "FRQ_F1_puls_time_volume_2")
             {
                 int ptvol = GetValueFromComboControl("FRQ_F1_puls_time_volume_2");
-                if (ptvol == 0 || ptvol == 1 || ptvol == 2)
+                if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PM3 || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PL || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PUSG)
                 {
                     SetValueToComboControl("FRQ_F1_fixed_range", (int)FreqRange.PULSEVOL);
                 }
-                if (ptvol == 10 || ptvol == 9)
+                if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PH || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PMIN)
                 {
                     SetValueToComboControl("FRQ_F1_fixed_range", (int)FreqRange.PULSETIME);
                 }
-                if (ptvol == 8)
+                if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PS)
                 {
-                    int ffr = GetValueFromComboControl("FRQ_F1_fixed_range");
-                    if (ffr == (int)FreqRange.PULSEVOL)
+                    int fixedRange = GetValueFromComboControl("FRQ_F1_fixed_range");
+                    if (fixedRange == (int)FreqRange.PULSEVOL)
                         SetValueToComboControl("FRQ_F1_fixed_range", (int)FreqRange.HZ1000);
                 }
 
@@ -238,26 +238,26 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             if (ctrl == "FRQ_F1_fixed_range")
             {
-                int ffr = GetValueFromComboControl("FRQ_F1_fixed_range");
+                int fixedRange = GetValueFromComboControl("FRQ_F1_fixed_range");
                 int ptvol = GetValueFromComboControl("FRQ_F1_puls_time_volume_2");
-                if (ffr == (int)FreqRange.PULSEVOL)
+                if (fixedRange == (int)FreqRange.PULSEVOL)
                 {
-                    if (ptvol == 10 || ptvol == 9 || ptvol == 8)
-                        SetValueToComboControl("FRQ_F1_puls_time_volume_2", 0);
+                    if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PH || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PMIN || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PS)
+                        SetValueToComboControl("FRQ_F1_puls_time_volume_2", (int)RenvirioGlobal.PulseTimeVol2.PM3);
                 }
-                if (ffr == (int)FreqRange.PULSETIME)
+                if (fixedRange == (int)FreqRange.PULSETIME)
                 {
-                    if (ptvol == 0 || ptvol == 1 || ptvol == 2)
-                        SetValueToComboControl("FRQ_F1_puls_time_volume_2", 8);
+                    if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PM3 || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PL || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PUSG)
+                        SetValueToComboControl("FRQ_F1_puls_time_volume_2", (int)RenvirioGlobal.PulseTimeVol2.PS);
                 }
-                if (ffr == (int)FreqRange.HZ100 || ffr == (int)FreqRange.HZ1000)
+                if (fixedRange == (int)FreqRange.HZ100 || fixedRange == (int)FreqRange.HZ1000)
                 {
-                    SetValueToComboControl("FRQ_F1_puls_time_volume_2", 8);
+                    SetValueToComboControl("FRQ_F1_puls_time_volume_2", (int)RenvirioGlobal.PulseTimeVol2.PS);
                     SetValueToControl("FRQ_F1_pulswidth", 0.05);
                 }
-                if (ffr == (int)FreqRange.HZ100)
+                if (fixedRange == (int)FreqRange.HZ100)
                     SetValueToControl("FRQ_F1_output", 100);
-                if (ffr == (int)FreqRange.HZ1000)
+                if (fixedRange == (int)FreqRange.HZ1000)
                     SetValueToControl("FRQ_F1_output", 1000);
             }
 
@@ -405,7 +405,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
         private string NovramToScreen(string parm, string value)
         {
-            string[] decnr = { "{0}", "{0:0.0}", "{0:0.00}", "{0:0.000}", "{0:0.0000}" };
+            string[] decimalFormats = { "{0}", "{0:0.0}", "{0:0.00}", "{0:0.000}", "{0:0.0000}" };
             string strval = value;
 
             switch (parm)
@@ -416,20 +416,20 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                     break;
             }
 
-            double apval;       //Ap-value.
+            double convFactor;  //conversion factor.
             int decimals;       //numbers of decimals to round the value to.
 
-            if (FindConvFact(parm, out apval, out decimals))
+            if (FindConvFact(parm, out convFactor, out decimals))
             {
                 double val = 0;
                 RenvirioGlobal.StringToDouble(value, out val);
-                double calcval = val / apval;
-                strval = String.Format(decnr[decimals], calcval);
+                double calcval = val / convFactor;
+                strval = String.Format(decimalFormats[decimals], calcval);
                 if (RenvirioGlobal.UseDebugLogging)
                 {
                     ErrorHandler.Instance.LogMessage(9, "Parm:" + parm + " Value In:" + value);
                     ErrorHandler.Instance.LogMessage(9, "Parm:" + parm + " Val1:" + val.ToString());
-                    ErrorHandler.Instance.LogMessage(9, "Parm:" + parm + " Conf:" + apval.ToString());
+                    ErrorHandler.Instance.LogMessage(9, "Parm:" + parm + " Conf:" + convFactor.ToString());
                     ErrorHandler.Instance.LogMessage(9, "Parm:" + parm + " val calc:" + calcval.ToString());
                     ErrorHandler.Instance.LogMessage(9, "Parm:" + parm + " Result:" + strval);
                 }
@@ -442,7 +442,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             string strval = value;
             double val = 0;
             double res;
-            double apval = 0;
+            double convFactor = 0;
             int decimals = 0;
 
             switch (parm)
@@ -458,10 +458,10 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                     break;
 
                 default:
-                    if (FindConvFact(parm, out apval, out decimals))
+                    if (FindConvFact(parm, out convFactor, out decimals))
                     {
                         RenvirioGlobal.StringToDouble(value, out val);
-                        val = val * apval;
+                        val = val * convFactor;
                         strval = val.ToString();
                     }
                     break;

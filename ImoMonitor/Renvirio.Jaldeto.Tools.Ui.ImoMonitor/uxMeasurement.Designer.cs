@@ -400,7 +400,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             this.Name = "uxMeasurement";
             this.Size = new System.Drawing.Size(927, 517);
             this.Load += new System.EventHandler(this.uxMeasurement_Load);
-            this.Resize += new System.EventHandler(this.UCMeasurement_Resize);
+            this.Resize += new System.EventHandler(this.uxMeasurement_Resize);
             this.uxGroupBoxMeasGraphSettingsMeasurement.ResumeLayout(false);
             this.uxGroupBoxMeasGraphSettingsMeasurement.PerformLayout();
             this.ResumeLayout(false);

@@ -78,7 +78,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
         /// <summary>
         /// Stream reader for a file with data to emulate a running imo.
         /// </summary>
-        private TextReader DemoTR;
+        private TextReader demoReader;
 
         /// <summary>
         /// The data graph.
@@ -172,7 +172,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
         /// </summary>
         /// <param name="sender">The instance firing the event.</param>
         /// <param name="e">A <see cref="System.EventArgs"/> that contains no event data.</param>
-        private void UCMeasurement_Resize(object sender, EventArgs e)
+        private void uxMeasurement_Resize(object sender, EventArgs e)
         {
             if (grGraph != null) RepaintGraph();
 
@@ -188,23 +188,23 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
         /// <param name="e">A <see cref="System.EventArgs"/> that contains no event data.</param>
         private void uxTimerDemo_Tick(object sender, EventArgs e)
         {
-            string[] SS = new string[5];
+            string[] fields = new string[5];
 
             try
             {
                 MeasCount++;
-                string L = DemoTR.ReadLine();
-                SS = L.Split('\t');
-                xyListFunctionByte.AddPoint(Convert.ToDouble(SS[0]), Convert.ToDouble(SS[1]));
-                xyListStatusByte.AddPoint(Convert.ToDouble(SS[0]), Convert.ToDouble(SS[4]));
+                string line = demoReader.ReadLine();
+                fields = line.Split('\t');
+                xyListFunctionByte.AddPoint(Convert.ToDouble(fields[0]), Convert.ToDouble(fields[1]));
+                xyListStatusByte.AddPoint(Convert.ToDouble(fields[0]), Convert.ToDouble(fields[4]));
 
                 // Nieuw datapunt RAW meting verstrekt.
-                grGraph.DrawNewPoint(0, Convert.ToDouble(SS[0]), Convert.ToDouble(SS[2]), xyListRaw);
+                grGraph.DrawNewPoint(0, Convert.ToDouble(fields[0]), Convert.ToDouble(fields[2]), xyListRaw);
 
                 // Nieuw datapunt AVG meting versterkt.
-                grGraph.DrawNewPoint(1, Convert.ToDouble(SS[0]), Convert.ToDouble(SS[3]), xyListAvg);
+                grGraph.DrawNewPoint(1, Convert.ToDouble(fields[0]), Convert.ToDouble(fields[3]), xyListAvg);
 
-                if (RenvirioGlobal.CheckMinMax(Convert.ToDouble(SS[2])))
+                if (RenvirioGlobal.CheckMinMax(Convert.ToDouble(fields[2])))
                 {
                     // There is a new maximum and/or minimum value
                     UpdateMinMaxValues();
@@ -213,7 +213,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             catch (Exception)
             {
             }
-            UpdateValues(Convert.ToDouble(SS[2]));
+            UpdateValues(Convert.ToDouble(fields[2]));
         }
                 
         /// <summary>
@@ -436,15 +436,15 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             bool bIsNewData = false;
             double raw = 0;
             double avg = 0;
-            double JV9 = -1;
-            int JV9_Status = 0;
+            double functionByte = -1;
+            int statusByte = 0;
 
             while (true)
             {
                 bPlotPoint = false;
 
                 // Haal de actuele IMO gegevens op deze CPU cyclus
-                bIsNewData = RenvirioGlobal.imousbReadSample(out raw, out avg, out JV9_Status);
+                bIsNewData = RenvirioGlobal.imousbReadSample(out raw, out avg, out statusByte);
 
                 // Is er een nieuwe meting ontvangen?
                 if (bIsNewData) {
@@ -515,10 +515,10 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                         xyListAvg.AddPoint(MeasCount, avg);
 
                         // Verschaf het nieuwe datapunt functie byte.
-                        xyListFunctionByte.AddPoint(MeasCount, JV9);
+                        xyListFunctionByte.AddPoint(MeasCount, functionByte);
 
                         // Verschaf het nieuwe datapunt status byte.
-                        xyListStatusByte.AddPoint(MeasCount, JV9_Status);
+                        xyListStatusByte.AddPoint(MeasCount, statusByte);
 
                         if (RenvirioGlobal.CheckMinMax(raw)) UpdateMinMaxValues();
 
@@ -638,7 +638,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             // Start the actual measurement.
             if (IsDemo) {
-                DemoTR = new StreamReader("Demo.txt");
+                demoReader = new StreamReader("Demo.txt");
                 uxTimerDemo.Enabled = true;
             }
             else {

@@ -16,7 +16,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
         XYList xyListGauss = new XYList();
 
         bool IsDemo = false;
-        TextReader DemoTR;
+        TextReader demoReader;
         int MeasCount = 0;
         int GaussSteps = 0;
         double MeasSum = 0;
@@ -206,7 +206,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             if (IsDemo)
             {
-                DemoTR = new StreamReader("DemoGauss.txt");
+                demoReader = new StreamReader("DemoGauss.txt");
             }
             else
             {
@@ -222,7 +222,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             if (IsDemo)
             {
-                DemoTR.Close();
+                demoReader.Close();
             }
             else
             {
@@ -242,7 +242,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                     for (int ii = 0; ii <= 24; ii++)
                     {
                         MeasCount++;
-                        s = DemoTR.ReadLine().Replace(',','.');
+                        s = demoReader.ReadLine().Replace(',','.');
                         items = s.Split('\t');
                         xyListRaw.AddPoint(Convert.ToDouble(items[0]), Convert.ToDouble(items[2]));
                     }

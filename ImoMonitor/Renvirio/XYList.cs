@@ -20,13 +20,11 @@ namespace Renvirio
 
         public double GetXPoint(int nIndex)
         {
-            int cnt = this.Count;
             return this[nIndex].XPoint;
         }
 
         public double GetYPoint(int nIndex)
         {
-            int cnt = this.Count;
             return this[nIndex].YPoint;
         }
     }    
