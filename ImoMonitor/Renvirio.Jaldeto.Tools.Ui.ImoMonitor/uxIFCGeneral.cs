@@ -212,16 +212,16 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             if (ctrl == "FRQ_F1_puls_time_volume_2")
             {
-                int ptvol = GetValueFromComboControl("FRQ_F1_puls_time_volume_2");
-                if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PM3 || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PL || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PUSG)
+                RenvirioGlobal.PulseTimeVol2 ptvol = (RenvirioGlobal.PulseTimeVol2)GetValueFromComboControl("FRQ_F1_puls_time_volume_2");
+                if (ptvol == RenvirioGlobal.PulseTimeVol2.PM3 || ptvol == RenvirioGlobal.PulseTimeVol2.PL || ptvol == RenvirioGlobal.PulseTimeVol2.PUSG)
                 {
                     SetValueToComboControl("FRQ_F1_fixed_range", (int)FreqRange.PULSEVOL);
                 }
-                if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PH || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PMIN)
+                if (ptvol == RenvirioGlobal.PulseTimeVol2.PH || ptvol == RenvirioGlobal.PulseTimeVol2.PMIN)
                 {
                     SetValueToComboControl("FRQ_F1_fixed_range", (int)FreqRange.PULSETIME);
                 }
-                if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PS)
+                if (ptvol == RenvirioGlobal.PulseTimeVol2.PS)
                 {
                     int fixedRange = GetValueFromComboControl("FRQ_F1_fixed_range");
                     if (fixedRange == (int)FreqRange.PULSEVOL)
@@ -239,15 +239,15 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             if (ctrl == "FRQ_F1_fixed_range")
             {
                 int fixedRange = GetValueFromComboControl("FRQ_F1_fixed_range");
-                int ptvol = GetValueFromComboControl("FRQ_F1_puls_time_volume_2");
+                RenvirioGlobal.PulseTimeVol2 ptvol = (RenvirioGlobal.PulseTimeVol2)GetValueFromComboControl("FRQ_F1_puls_time_volume_2");
                 if (fixedRange == (int)FreqRange.PULSEVOL)
                 {
-                    if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PH || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PMIN || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PS)
+                    if (ptvol == RenvirioGlobal.PulseTimeVol2.PH || ptvol == RenvirioGlobal.PulseTimeVol2.PMIN || ptvol == RenvirioGlobal.PulseTimeVol2.PS)
                         SetValueToComboControl("FRQ_F1_puls_time_volume_2", (int)RenvirioGlobal.PulseTimeVol2.PM3);
                 }
                 if (fixedRange == (int)FreqRange.PULSETIME)
                 {
-                    if (ptvol == (int)RenvirioGlobal.PulseTimeVol2.PM3 || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PL || ptvol == (int)RenvirioGlobal.PulseTimeVol2.PUSG)
+                    if (ptvol == RenvirioGlobal.PulseTimeVol2.PM3 || ptvol == RenvirioGlobal.PulseTimeVol2.PL || ptvol == RenvirioGlobal.PulseTimeVol2.PUSG)
                         SetValueToComboControl("FRQ_F1_puls_time_volume_2", (int)RenvirioGlobal.PulseTimeVol2.PS);
                 }
                 if (fixedRange == (int)FreqRange.HZ100 || fixedRange == (int)FreqRange.HZ1000)
