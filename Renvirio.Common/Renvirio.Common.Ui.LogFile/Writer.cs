@@ -135,7 +135,7 @@ namespace Renvirio.Common.Ui.LogFile
                 {
                     suspendLogging++;
                 }
-                else if (suspendLogging > 0)
+                else if (!value && suspendLogging > 0)
                 {
                     suspendLogging--;
                 }
