@@ -93,7 +93,10 @@ namespace Renvirio.Jaldeto.Common.Bu.Configuration
             else
             {
                 result = 0;
-                int.TryParse(value, out result);
+                if (!int.TryParse(value, out result))
+                {
+                    result = defaultValue;
+                }
             }
             return result;
         }
