@@ -222,7 +222,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
 			
 			if(this.imoUsbDrv != null)
 			{
-				if(bufferIndex < this.imoUsbDrv.RecordCount)
+				if(bufferIndex >= 0 && bufferIndex < this.imoUsbDrv.RecordCount)
 				{
 					sample = ReadSampleFromBuffer(bufferIndex);
 					retCode = ImoUsbDrvWrapper.RetCode.RET_OK;

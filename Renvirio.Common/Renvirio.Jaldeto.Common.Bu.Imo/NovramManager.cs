@@ -394,7 +394,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Imo
                             val = str;
                             break;
                         case "tooltip":
-                            novramManager.GetTooltip(paramLabel, str);
+                            novramManager.GetTooltip(paramLabel, ref str);
                             val = str;
                             break;
                     }

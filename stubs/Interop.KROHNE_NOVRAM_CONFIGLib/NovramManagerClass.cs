@@ -28,6 +28,7 @@ namespace KROHNE_NOVRAM_CONFIGLib
             public string Type;
             public int Offset;
             public int Size;
+            public string Tooltip;
             public List<Item> Items = new List<Item>();
             public int NextItem;
             public object Value;
@@ -80,7 +81,8 @@ namespace KROHNE_NOVRAM_CONFIGLib
                     {
                         Type = fields[1].Trim(),
                         Offset = int.Parse(fields[2]),
-                        Size = size.StartsWith("0x") ? Convert.ToInt32(size, 16) : int.Parse(size)
+                        Size = size.StartsWith("0x") ? Convert.ToInt32(size, 16) : int.Parse(size),
+                        Tooltip = fields[4].Trim()
                     };
                     parameters[fields[0].Trim()] = parameter;
                 }
@@ -234,9 +236,9 @@ namespace KROHNE_NOVRAM_CONFIGLib
             parameters[label].Value = value;
         }
 
-        /// <summary>The caller hands the tooltip by value, so nothing can come back through it.</summary>
-        public void GetTooltip(string label, string tooltip)
+        public void GetTooltip(string label, ref string tooltip)
         {
+            tooltip = parameters.ContainsKey(label) ? parameters[label].Tooltip : "";
         }
 
         #endregion
