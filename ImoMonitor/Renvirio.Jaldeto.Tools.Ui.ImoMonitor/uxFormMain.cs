@@ -25,6 +25,8 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor {
             uxReview.Dock = DockStyle.Fill;
 
             if (!uxReview.FileOpen()) {
+                uxMeasurementMenu.Enabled = true;
+                uxIFCParameterMenu.Enabled = true;
                 uxReview.Hide();
             }
 

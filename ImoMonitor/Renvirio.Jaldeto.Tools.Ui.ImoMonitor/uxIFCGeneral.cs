@@ -476,8 +476,11 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             string appFolder = Directory.GetCurrentDirectory();
 
             RenvirioGlobal.imousbRet = RenvirioGlobal.imousb.ReadConverterDataset(ref RenvirioGlobal.novramArray);
-            RenvirioGlobal.novramRet = RenvirioGlobal.novram.Init(appFolder,"uk");
-            RenvirioGlobal.novramRet1 = RenvirioGlobal.novram.SetNovram(RenvirioGlobal.novramArray);
+            if (RenvirioGlobal.imousbRet == UsbRetCode.RET_OK)
+            {
+                RenvirioGlobal.novramRet = RenvirioGlobal.novram.Init(appFolder,"uk");
+                RenvirioGlobal.novramRet1 = RenvirioGlobal.novram.SetNovram(RenvirioGlobal.novramArray);
+            }
 
             if (RenvirioGlobal.novramRet1 == NovramRetCode.RET_CONFIG_FILE_NOT_FOUND)
             {
@@ -615,7 +618,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             {
                 FileStream fs = new FileStream(uxOpenFileDlg.FileName, FileMode.Open);
                 BinaryReader br = new BinaryReader(fs);
-                br.Read(byteblob, 0, 232);
+                int count = br.Read(byteblob, 0, 232);
                 for (int i = 0; i < 232; i++)
                 {
                     RenvirioGlobal.novramArray.SetValue(byteblob[i], i);
@@ -623,8 +626,12 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                 br.Close();
                 fs.Close();
 
-                RenvirioGlobal.novramRet = RenvirioGlobal.novram.Init(appFolder, "uk");
-                RenvirioGlobal.novramRet1 = RenvirioGlobal.novram.SetNovram(RenvirioGlobal.novramArray);
+                if (count == 232)
+                {
+                    RenvirioGlobal.novramRet = RenvirioGlobal.novram.Init(appFolder, "uk");
+                    RenvirioGlobal.novramRet1 = RenvirioGlobal.novram.SetNovram(RenvirioGlobal.novramArray);
+                }
+                else RenvirioGlobal.novramRet = NovramRetCode.RET_ARRAYSIZE_ERROR;
 
                 if (RenvirioGlobal.novramRet1 == NovramRetCode.RET_CONFIG_FILE_NOT_FOUND)
                     MessageBox.Show("Config file not found!", "Error!", MessageBoxButtons.OK);
@@ -698,6 +705,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
         {
             uxFormIfcCounters counters = new uxFormIfcCounters();
             counters.ShowDialog();
+            counters.Dispose();
         }
 
         private void StartCalculator()

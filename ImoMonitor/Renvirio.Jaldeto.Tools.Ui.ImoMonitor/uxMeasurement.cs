@@ -457,7 +457,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
                             // Auto start, wacht tot aan start voorwaarde is voldaan.
                             if (raw > autoStart) {
-                                if (raw > aStart) {
+                                if (raw >= aStart) {
                                     // Waarde is nogmaals gelijk of hoger dan de start waarde.
                                     StartCount++;
                                     aStart = raw;
@@ -483,7 +483,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                             else {
                                 bPlotPoint = true;
                                 if (raw < autoStop) {
-                                    if (raw < aStop) {
+                                    if (raw <= aStop) {
                                         // Waarde is nogmaals gelijk of onder de stop waarde.
                                         StopCount++;
                                         aStop = raw;
@@ -499,6 +499,10 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
                                         IsFinishing = true;
                                         FinishCount = 0;
                                     }
+                                }
+                                else {
+                                    StopCount = 0;
+                                    aStop = double.MaxValue;
                                 }
                             }
                         }
@@ -638,6 +642,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             // Start the actual measurement.
             if (IsDemo) {
+                if (demoReader != null) demoReader.Close();
                 demoReader = new StreamReader("Demo.txt");
                 uxTimerDemo.Enabled = true;
             }
@@ -751,7 +756,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             // There is a lower limit on the number of samples
             if (maxSamples < 50) {
                 string szMsg = RenvirioGlobal.translator.GetText("MsgBx_Measurement_MaxSamples", "@Number of samples must be > 50!");
-                RenvirioGlobal.ShowWarningForCtrl(uxTextBoxAutoStart, szMsg);
+                RenvirioGlobal.ShowWarningForCtrl(uxTextBoxMaxMeasurements, szMsg);
                 return false;
             }
 
@@ -768,7 +773,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             // Ymin and Ymax must not be the same.
             if (d_min == d_max) {
                 string szMsg = RenvirioGlobal.translator.GetText("MsgBx_Measurement_YminYmax", "@Ymin and Ymax can NOT be the same value!");
-                RenvirioGlobal.ShowWarningForCtrl(uxTextBoxAutoStart, szMsg);
+                RenvirioGlobal.ShowWarningForCtrl(uxTextBoxMeasurementYmax, szMsg);
                 return false;
             }
             else {

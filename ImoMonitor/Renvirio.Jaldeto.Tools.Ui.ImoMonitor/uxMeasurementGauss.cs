@@ -206,6 +206,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
             if (IsDemo)
             {
+                if (demoReader != null) demoReader.Close();
                 demoReader = new StreamReader("DemoGauss.txt");
             }
             else
@@ -301,7 +302,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
 
         private void DrawGaussGraph()
         {
-            int gaussSteps = Convert.ToInt32(uxTextBoxGaussSteps.Text);
+            int gaussSteps = GaussSteps;
             double xValue = 0, yValue = 0;
             if (gaussSteps <= 1) gaussSteps = 2;
 
@@ -345,7 +346,7 @@ namespace Renvirio.Jaldeto.Tools.Ui.ImoMonitor
             }
             else flowGraph.dXmax = MaxSamples;
 
-            if (GaussWidth == 0)
+            if (GaussWidth <= 0)
             {
                 msg = RenvirioGlobal.translator.GetText("MsgBx_MeasurementGauss_Width", "@Gauss width must be > 0!");
                 RenvirioGlobal.ShowWarningForCtrl(uxTextBoxGaussWidth, msg);
