@@ -75,6 +75,7 @@ namespace Renvirio
     //***************
         public bool InitGraph()
         {
+            if (myPen != null) myPen.Dispose();
             myPen = new Pen(Color.Black);
             szXdecimals = szDecFormat[nXdecimals];
 
@@ -82,6 +83,7 @@ namespace Renvirio
                 return true;
 
    
+            if (gr != null) gr.Dispose();
             gr = grPanel.CreateGraphics();
 
             ClearGraph();
@@ -101,7 +103,7 @@ namespace Renvirio
             Color axisColor = Color.Black;
             Color gridColor = Color.LightGray;
 
-            myPen = new Pen(axisColor);
+            myPen.Color = axisColor;
 
             Font font1 = new Font("Arial", 10);
             SolidBrush br = new SolidBrush(Color.Black);
@@ -365,6 +367,8 @@ namespace Renvirio
                 }
             }
 
+            font1.Dispose();
+            br.Dispose();
             return true;
         }
 

@@ -75,14 +75,20 @@ namespace Renvirio
             string[] dataStr = new string[5];
 
             TextWriter tw = new StreamWriter(FileName);
-            for (int n = 0; n < dataGrid.Rows.Count; n++)
+            try
             {
-                for (int m = 0; m < 5; m++)
-                    dataStr[m] = dataGrid.Rows[n].Cells[m].Value.ToString();
+                for (int n = 0; n < dataGrid.Rows.Count; n++)
+                {
+                    for (int m = 0; m < 5; m++)
+                        dataStr[m] = dataGrid.Rows[n].Cells[m].Value.ToString();
 
-                tw.WriteLine("{0}\t{1}\t{2}\t{3}\t{4}", dataStr[0], dataStr[1], dataStr[2], dataStr[3], dataStr[4]);
+                    tw.WriteLine("{0}\t{1}\t{2}\t{3}\t{4}", dataStr[0], dataStr[1], dataStr[2], dataStr[3], dataStr[4]);
+                }
             }
-            tw.Close();
+            finally
+            {
+                tw.Close();
+            }
         }
 
         public static void SaveDataListToFile(XYList xyListRaw, XYList xyListAvg, XYList xyListFunctionByte, XYList xyListStatusByte)
