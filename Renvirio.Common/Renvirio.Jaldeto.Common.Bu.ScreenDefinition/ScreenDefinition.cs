@@ -561,6 +561,7 @@ namespace Renvirio.Jaldeto.Common.Bu.ScreenDefinition
 						else
 						{
 							expr = expr.Replace(varref, varval);
+							i += (varval ?? "").Length - 1;
 						}
 					}
 				}
@@ -721,9 +722,11 @@ namespace Renvirio.Jaldeto.Common.Bu.ScreenDefinition
 			try
 			{
 				XmlDocument xmlDoc = new XmlDocument();
-				XmlTextReader reader = new XmlTextReader(definitionFile);
-				reader.EntityHandling = EntityHandling.ExpandEntities;
-				xmlDoc.Load(reader);
+				using (XmlTextReader reader = new XmlTextReader(definitionFile))
+				{
+					reader.EntityHandling = EntityHandling.ExpandEntities;
+					xmlDoc.Load(reader);
+				}
 				root = xmlDoc.DocumentElement;
 			}
 			catch
@@ -811,6 +814,7 @@ namespace Renvirio.Jaldeto.Common.Bu.ScreenDefinition
 			catch (Exception e)
 			{
 				errHandler.Error(e, "Error in " + definitionFile);
+				inheritNode = null;
 			}
       errHandler.LogMessage(9, "ScreenDefinition.Reader.FindVnrNode() end");			
 			return inheritNode;
