@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using System.Collections.Generic;
+using System.Linq;
 
 using System.Xml;
 
@@ -50,16 +51,17 @@ namespace Renvirio.Common.Ui.Localisation
 			try
 			{
 				XmlDocument document = new XmlDocument();
-				XmlTextReader reader = new XmlTextReader(file);
+				using (XmlTextReader reader = new XmlTextReader(file))
+				{
+					reader.XmlResolver = null;
+					reader.EntityHandling = EntityHandling.ExpandEntities;
 
-				reader.XmlResolver = null;
-				reader.EntityHandling = EntityHandling.ExpandEntities;
-
-				document.Load(reader);
+					document.Load(reader);
+				}
 
 				foreach (XmlNode node in document.DocumentElement.ChildNodes)
 				{
-					XmlNode attribute = node.Attributes.GetNamedItem("id");
+					XmlNode attribute = node.Attributes?.GetNamedItem("id");
 					if (attribute != null)
 					{
 						text.Add(attribute.Value, node.InnerText);
@@ -67,8 +69,9 @@ namespace Renvirio.Common.Ui.Localisation
 				}
 			}
 
-			catch
+			catch (Exception e)
 			{
+				errHandler.LogMessage(ErrorSeverity.Error, "Can not read translation file " + file + " : " + e.Message);
 			}
 		}
 
@@ -163,7 +166,7 @@ namespace Renvirio.Common.Ui.Localisation
 		{
 			bool b = true;
 
-			foreach (ToolStripMenuItem item in menu.Items)
+			foreach (ToolStripMenuItem item in menu.Items.OfType<ToolStripMenuItem>())
 			{
 				if (item.Name.Length > 0)
 				{
