@@ -340,9 +340,8 @@ namespace Renvirio.Common.Bu.DraneVo
                     {
                         TaskProgress(this, new TaskProgresEventArgs(task + " started ... ", 0, maxTimeToWaitInMilliSecs));
                     }
-                    thread.Start();
-                    
                     running = true;
+                    thread.Start();
                 }
                 else
                 {
@@ -535,6 +534,7 @@ namespace Renvirio.Common.Bu.DraneVo
             catch
             {
                 Win32Kernel.Beep(1000, 1000);
+                ret = false;
             }
             return ret;
         }
@@ -596,7 +596,7 @@ namespace Renvirio.Common.Bu.DraneVo
             bool success = false;
             try
             {
-                int toWrite = maxBufferSize / 2; // Each character could be 2 bytes so only write half the max size
+                int toWrite = maxBufferSize / 2 - 1; // Each character could be 2 bytes so only write half the max size, and the length must fit in 2 bytes
                 if (stringToWrite.Length < toWrite)
                 {
                     toWrite = stringToWrite.Length;
@@ -1141,7 +1141,7 @@ namespace Renvirio.Common.Bu.DraneVo
         {
             CultureInfo us = new CultureInfo("en-US");
             us.NumberFormat.NumberDecimalSeparator = ".";
-            us.NumberFormat.NumberGroupSeparator = ".";
+            us.NumberFormat.NumberGroupSeparator = ",";
             System.Threading.Thread.CurrentThread.CurrentCulture = us;
         }
     }
