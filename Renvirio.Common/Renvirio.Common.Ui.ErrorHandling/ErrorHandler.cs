@@ -359,28 +359,33 @@ namespace Renvirio.Common.Ui.ErrorHandling
 
 					XmlTextWriter writer = new XmlTextWriter(path,System.Text.Encoding.UTF8);
 				
-					writer.WriteStartElement("error");
-					writer.WriteElementString("number",errorNumber.ToString());
-					writer.WriteElementString("text",e.Message);
-			
-					if(e.ExtraMessage!=null)
+					try
 					{
-						foreach(string s in e.ExtraMessage)
+						writer.WriteStartElement("error");
+						writer.WriteElementString("number",errorNumber.ToString());
+						writer.WriteElementString("text",e.Message);
+			
+						if(e.ExtraMessage!=null)
 						{
-							writer.WriteElementString("info",s);
+							foreach(string s in e.ExtraMessage)
+							{
+								writer.WriteElementString("info",s);
+							}
 						}
+
+						writer.WriteElementString("trace",e.Stack);
+			
+						writer.WriteElementString("GlobalCBMBuild",GetGlobalCBMBuildString());
+						writer.WriteElementString("CBM1Build",GetCBM1BuildString());
+
+						writer.WriteElementString("User",Environment.UserName);
+			
+						writer.WriteEndElement();
 					}
-
-					writer.WriteElementString("trace",e.Stack);
-			
-					writer.WriteElementString("GlobalCBMBuild",GetGlobalCBMBuildString());
-					writer.WriteElementString("CBM1Build",GetCBM1BuildString());
-
-					writer.WriteElementString("User",Environment.UserName);
-			
-                    writer.WriteEndElement();
-                    
-					writer.Close();
+					finally
+					{
+						writer.Close();
+					}
 				}
 				catch(Exception ex)
 				{
@@ -427,6 +432,7 @@ namespace Renvirio.Common.Ui.ErrorHandling
 						break;
 					}
 				}
+				reader.Close();
 			}
 			catch
 			{
