@@ -707,8 +707,10 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 						settings.IgnoreWhitespace = true;
 						settings.ProhibitDtd = false;
 						settings.ValidationType = ValidationType.DTD;
-						XmlReader reader = XmlReader.Create(file, settings);
-						xmlDocument.Load(reader);
+						using (XmlReader reader = XmlReader.Create(file, settings))
+						{
+							xmlDocument.Load(reader);
+						}
 
 						lastError = "vnumbertype information in " + file + " and " + fileNonKMT + " not found";
 						if (foundMatch == false)
@@ -730,15 +732,16 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 									}
 								}
 							}
-							reader.Close();
 						}
 						//======================================================================================================= LOAD AND PARSE NON KMT XML-HARDWARE-OPTIONS FILE ----//
 						if (foundMatch == false)
 						{
 							if (System.IO.File.Exists(fileNonKMT) == true)
 							{
-								XmlReader eprReader = XmlReader.Create(fileNonKMT, settings);
-								xmlDocNonKMT.Load(eprReader);
+								using (XmlReader eprReader = XmlReader.Create(fileNonKMT, settings))
+								{
+									xmlDocNonKMT.Load(eprReader);
+								}
 								XmlNode eprhardwareOptionsFileNode = xmlDocNonKMT.DocumentElement;
 								for (int verIndex = 0; verIndex < eprhardwareOptionsFileNode.ChildNodes.Count; verIndex++)
 								{
@@ -757,12 +760,16 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 										}
 									}
 								}
-								eprReader.Close();
 							}
 							else
 							{
 								errorHandler.Error("Could not find file " + fileNonKMT);
 							}
+						}
+						retVal = foundMatch;
+						if (foundMatch == true)
+						{
+							lastError = "";
 						}
 					}
 					catch (Exception eParse)
@@ -1583,10 +1590,11 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 					{
 						try
 						{
-							XmlTextReader reader = new XmlTextReader(file);
-							reader.EntityHandling = EntityHandling.ExpandEntities;
-							xmlDocument.Load(reader);
-							reader.Close();
+							using (XmlTextReader reader = new XmlTextReader(file))
+							{
+								reader.EntityHandling = EntityHandling.ExpandEntities;
+								xmlDocument.Load(reader);
+							}
 							retry = false;
 							errHandler.ErrorRaised = false;
 						}
@@ -3260,7 +3268,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 				gdcObjIndx = int.Parse(dvGdcObjects[rowIndx]["objectIndx"].ToString());
 				if (fullList == true)
 				{
-					gdcObj = gdcConverterComposite.FullList[gdcObjGroupIndx][gdcObjIndx];
+					gdcObj = SearchAlsoFullList ? gdcConverterComposite.FullList[gdcObjGroupIndx][gdcObjIndx] : null;
 				}
 				else
 				{
@@ -3280,7 +3288,7 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 				}
 			}
 
-			if (gdcObj == null)
+			if (gdcObj == null && SearchAlsoFullList)
 			{
 				for (int i = 0; i < gdcConverterComposite.FullList.Count && gdcObj == null; i++)
 				{
@@ -3315,9 +3323,10 @@ namespace Renvirio.Jaldeto.Common.Bu.Gdc
 					settings.IgnoreWhitespace = true;
 					settings.ProhibitDtd = false;
 					settings.ValidationType = ValidationType.DTD;
-					XmlReader reader = XmlReader.Create(filePath + fileName, settings);
-
-					xmlDocument.Load(reader);
+					using (XmlReader reader = XmlReader.Create(filePath + fileName, settings))
+					{
+						xmlDocument.Load(reader);
+					}
 					gdcConverterComposite = new XmlGdcConverterComposite(xmlDocument.DocumentElement, vNumberType, this);
 					gdcUnitObjectList = new XmlGdcUnitObjectList(gdcConverterComposite);
 				}
