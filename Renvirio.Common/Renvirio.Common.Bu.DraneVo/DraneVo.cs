@@ -597,7 +597,7 @@ namespace Renvirio.Common.Bu.DraneVo
             try
             {
                 int toWrite = maxBufferSize / 2 - 1; // Each character could be 2 bytes so only write half the max size, and the length must fit in 2 bytes
-                if (stringToWrite.Length < toWrite)
+                if (stringToWrite.Length <= toWrite)
                 {
                     toWrite = stringToWrite.Length;
                 }
